@@ -1,0 +1,86 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+using System.IO;
+
+[System.SerializableAttribute]
+public class Social : MonoBehaviour
+{
+    public Texture2D sharePic;
+    private string socialMessage;
+    private GameObject gameFunctions;
+
+    public virtual void Start()
+    {
+        gameFunctions = GameObject.Find("GameFunctions");
+        string gPlay = RuntimeServices.op_Addition("https://play.google.com/store/apps/details?id=", ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).androidID);
+        string iTune = RuntimeServices.op_Addition("https://itunes.apple.com/app/id", ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).iTunesID);
+
+        if (((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid != string.Empty)
+            gPlay = ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid;
+        if (((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS != string.Empty)
+            iTune = ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS;
+
+        socialMessage = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Check out this game: '", ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName), "'\n\nAndroid: "), gPlay), "\niPhone/iPad: "), iTune);
+        if (((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).isAmasonStore)
+            socialMessage = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("New Cool Game: '", ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName), "' , Amazon Store: https://www.amazon.com/gp/mas/dl/android?p="), ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).androidID);
+
+    }
+
+    public virtual void openNativeShare() 
+    {
+		UnityEngine.Analytics.Analytics.CustomEvent( "Share-PressedShareButton" );
+        Texture2D tex = new Texture2D(sharePic.width, sharePic.height, TextureFormat.ARGB32, false);
+        tex.SetPixels(0, 0, sharePic.width, sharePic.height, sharePic.GetPixels());
+        tex.Apply();
+        byte[] imgSafe = tex.EncodeToPNG();
+        string pngPath = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ((GameFunctions)(object)GameObject.Find("GameFunctions").GetComponent(typeof(GameFunctions))).gameName), ".png");
+        File.WriteAllBytes(pngPath, imgSafe);
+
+        if (!Application.isEditor) {
+            AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+            AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+            intentObject.Call<AndroidJavaObject>("setAction", new object[] {
+                intentClass.GetStatic<string>("ACTION_SEND")
+            });
+            AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
+            AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", new object[] {
+                RuntimeServices.op_Addition("file://", pngPath)
+            });
+            intentObject.Call<AndroidJavaObject>("putExtra", new object[] {
+                intentClass.GetStatic<string>("EXTRA_STREAM"),
+                uriObject
+            });
+            intentObject.Call<AndroidJavaObject>("putExtra", new object[] {
+                intentClass.GetStatic<string>("EXTRA_TEXT"),
+                socialMessage
+            });
+            intentObject.Call<AndroidJavaObject>("putExtra", new object[] {
+                intentClass.GetStatic<string>("EXTRA_SUBJECT"),
+                ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName
+            });
+            intentObject.Call<AndroidJavaObject>("setType", new object[] {
+                "image/jpeg"
+            });
+            AndroidJavaClass playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+            AndroidJavaObject playerActivity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
+            AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", new object[] {
+                intentObject,
+                "Share MEEEE"
+            });
+            playerActivity.Call("startActivity", new object[] {
+                jChooser
+            });
+        }
+    }
+
+    public virtual void rateButton() 
+    {
+        GameObject.Find("GameFunctions").SendMessage("rateButtonPressed");
+    }
+
+    public virtual void moreGames() 
+    {
+        GameObject.Find("GameFunctions").SendMessage("showOtherGames");
+    }
+
+}
