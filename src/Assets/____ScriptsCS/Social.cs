@@ -73,6 +73,26 @@ public class Social : MonoBehaviour
         }
     }
 
+    public virtual void fbButton()
+    {
+        shareOn("https://www.facebook.com/sharer/sharer.php?quote=");
+    }
+
+    public virtual void twButton()
+    {
+        shareOn("https://twitter.com/intent/tweet?text=");
+    }
+
+    public virtual void smsButton()
+    {
+        shareOn("sms:?body=");
+    }
+
+    public virtual void shareOn(string address)
+    {
+        Application.OpenURL(RuntimeServices.op_Addition(address, System.Uri.EscapeDataString(socialMessage)));
+    }
+
     public virtual void rateButton() 
     {
         GameObject.Find("GameFunctions").SendMessage("rateButtonPressed");
