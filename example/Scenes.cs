@@ -73,8 +73,8 @@ public static class Scenes
     {
         string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 0) return;
-        if (words[0] == "wait") {
-            Host.Run(float.Parse(words[1], CultureInfo.InvariantCulture));
+        if (words[0] == "wait" && words.Length > 1 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) {
+            Host.Run(seconds);
             return;
         }
         GameObject go = GameObject.Find(words[0]);

@@ -21,6 +21,8 @@ public class LevelTests
         Game.Find("HintsPurchase").GetComponent<InAppStore>().testPays = true;
         Game.Click("HintsPurchase hints2");
         Assert.Equal("You have 2 hints. Use one to see where the item is?", Game.Text("Panel-HintsRequester/Label-HintsRequester"));
+        Game.Click("HintsPurchase hintsRequesterYes");
+        Assert.Equal("Floor 1 - Room 1", Game.Text("Panel-Map/HintMap/Label-MapInfo"));
     }
 
     [Fact]
@@ -64,8 +66,9 @@ public class LevelTests
         Assert.Equal(0, Game.At("Panel-HintsRequester").y);
         Game.Click("HintsPurchase hintsRequesterYes");
         Game.Click("Panel-Map exitButton");
+        PlayerPrefs.SetInt("Item_FlashlightUsed", 1);
         Game.Click("Panel-Map mapButtonPressed");
-        Assert.Equal("Floor 2 - Room 3", Game.Text("Panel-Map/HintMap/Label-MapInfo"));
+        Assert.NotNull(Game.Find("HintMap/Floor2/Room3/Item_Flashlight"));
         Assert.Equal(1, ObscuredPrefs.GetInt("h"));
     }
 

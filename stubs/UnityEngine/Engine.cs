@@ -78,7 +78,7 @@ namespace UnityEngine
         internal static Dictionary<string, object> values;
 
         static Dictionary<string, object> Values => values ??= File.Exists(FilePath)
-            ? File.ReadAllLines(FilePath).Select(l => l.Split('\t')).ToDictionary(f => f[0], f => f[1] == "int" ? (object)int.Parse(f[2]) : f[2])
+            ? File.ReadAllLines(FilePath).Select(l => l.Split('\t')).Where(f => f.Length == 3).ToDictionary(f => f[0], f => f[1] == "int" ? (object)int.Parse(f[2]) : f[2])
             : new Dictionary<string, object>();
 
         static string FilePath => Path.Combine(Application.persistentDataPath, "prefs.txt");
