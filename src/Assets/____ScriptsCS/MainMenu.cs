@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Hashtable = Boo.Lang.Hash;
 using I2.Loc;
 
 [System.SerializableAttribute]

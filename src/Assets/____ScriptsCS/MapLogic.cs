@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
-using Hashtable = Boo.Lang.Hash;
 using I2.Loc;
 
 [System.SerializableAttribute]
@@ -35,7 +33,7 @@ public class MapLogic : MonoBehaviour
         int c = 0;
         int r = 0;
         for (floor = 1; floor < 4; floor++) {
-            f = GameObject.Find(RuntimeServices.op_Addition("HintMap/Floor", floor));
+            f = GameObject.Find("HintMap/Floor" + floor);
             Transform x, y;
             foreach (Transform t in f.transform) {
                 x = t.gameObject.transform;
@@ -72,7 +70,7 @@ public class MapLogic : MonoBehaviour
     public virtual void showHintOnMap(string item) 
     {
         inGameButtons.SetActive(false);
-        item = RuntimeServices.op_Addition("Item_", item);
+        item = "Item_" + item;
         int i;
         int nn = -1;
         for (i = 0; i < hintName.Length; i++) {
@@ -89,9 +87,9 @@ public class MapLogic : MonoBehaviour
 
             string roomPrefix = currentRoom.name;
             if (currentRoom.name.Length > 4 && currentRoom.name.Substring(0, 4) == "Room")
-                roomPrefix = RuntimeServices.op_Addition(RuntimeServices.op_Addition(LocalizationManager.GetTermTranslation("ROOM"), " "), currentRoom.name.Substring(4));
+                roomPrefix = LocalizationManager.GetTermTranslation("ROOM") + " " + currentRoom.name.Substring(4);
 
-            string str = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(LocalizationManager.GetTermTranslation("FLOOR"), " "), hintAtFloor[nn]), " - "), roomPrefix);
+            string str = LocalizationManager.GetTermTranslation("FLOOR") + " " + hintAtFloor[nn] + " - " + roomPrefix;
             mapInfoText.text = str;
         }
     }
@@ -99,7 +97,7 @@ public class MapLogic : MonoBehaviour
     public virtual void menuButtonPressed() 
     {
         Hashtable reqObj = new Hashtable() {
-            { "Menu", RuntimeServices.op_Addition( RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(LocalizationManager.GetTermTranslation("MAINMENU"), ","), LocalizationManager.GetTermTranslation("MAP")), ","), LocalizationManager.GetTermTranslation("INSTRUCTIONS")) },
+            { "Menu", LocalizationManager.GetTermTranslation("MAINMENU") + "," + LocalizationManager.GetTermTranslation("MAP") + "," + LocalizationManager.GetTermTranslation("INSTRUCTIONS") },
             { "Go", this.gameObject },
             { "Func", "menuItemSelected" }
         };

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 using System.IO;
 
 [System.SerializableAttribute]
@@ -12,17 +11,17 @@ public class Social : MonoBehaviour
     public virtual void Start()
     {
         gameFunctions = GameObject.Find("GameFunctions");
-        string gPlay = RuntimeServices.op_Addition("https://play.google.com/store/apps/details?id=", ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).androidID);
-        string iTune = RuntimeServices.op_Addition("https://itunes.apple.com/app/id", ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).iTunesID);
+        string gPlay = "https://play.google.com/store/apps/details?id=" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).androidID;
+        string iTune = "https://itunes.apple.com/app/id" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).iTunesID;
 
         if (((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid != string.Empty)
             gPlay = ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid;
         if (((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS != string.Empty)
             iTune = ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS;
 
-        socialMessage = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Check out this game: '", ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName), "'\n\nAndroid: "), gPlay), "\niPhone/iPad: "), iTune);
+        socialMessage = "Check out this game: '" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName + "'\n\nAndroid: " + gPlay + "\niPhone/iPad: " + iTune;
         if (((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).isAmasonStore)
-            socialMessage = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("New Cool Game: '", ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName), "' , Amazon Store: https://www.amazon.com/gp/mas/dl/android?p="), ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).androidID);
+            socialMessage = "New Cool Game: '" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName + "' , Amazon Store: https://www.amazon.com/gp/mas/dl/android?p=" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).androidID;
 
     }
 
@@ -33,7 +32,7 @@ public class Social : MonoBehaviour
         tex.SetPixels(0, 0, sharePic.width, sharePic.height, sharePic.GetPixels());
         tex.Apply();
         byte[] imgSafe = tex.EncodeToPNG();
-        string pngPath = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(Application.persistentDataPath, "/"), ((GameFunctions)(object)GameObject.Find("GameFunctions").GetComponent(typeof(GameFunctions))).gameName), ".png");
+        string pngPath = Application.persistentDataPath + "/" + ((GameFunctions)(object)GameObject.Find("GameFunctions").GetComponent(typeof(GameFunctions))).gameName + ".png";
         File.WriteAllBytes(pngPath, imgSafe);
 
         if (!Application.isEditor) {
@@ -44,7 +43,7 @@ public class Social : MonoBehaviour
             });
             AndroidJavaClass uriClass = new AndroidJavaClass("android.net.Uri");
             AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", new object[] {
-                RuntimeServices.op_Addition("file://", pngPath)
+                "file://" + pngPath
             });
             intentObject.Call<AndroidJavaObject>("putExtra", new object[] {
                 intentClass.GetStatic<string>("EXTRA_STREAM"),
@@ -90,7 +89,7 @@ public class Social : MonoBehaviour
 
     public virtual void shareOn(string address)
     {
-        Application.OpenURL(RuntimeServices.op_Addition(address, System.Uri.EscapeDataString(socialMessage)));
+        Application.OpenURL(address + System.Uri.EscapeDataString(socialMessage));
     }
 
     public virtual void rateButton() 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.SerializableAttribute]
 public class SocialPanel : MonoBehaviour
@@ -34,7 +33,7 @@ public class SocialPanel : MonoBehaviour
 
     public virtual void doAction(string action) 
     {
-        Debug.Log(RuntimeServices.op_Addition("Action=", action));
+        Debug.Log("Action=" + action);
         GameObject tsFacebook = GameObject.Find("tsFacebook");
         if (tsFacebook != null)
             tsFacebook.SendMessage(action);
