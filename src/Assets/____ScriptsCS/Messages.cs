@@ -13,7 +13,7 @@ public class Messages : MonoBehaviour
         Vector3 v2;
         gameObject.transform.localPosition = v2 = v;
         GameObject popupMsg = GameObject.Find( "PopupMessage/Label");
-        UILabel lbl = (UILabel)(popupMsg.GetComponent(typeof(UILabel)));
+        UILabel lbl = popupMsg.GetComponent<UILabel>();
         lbl.text = message;
         Invoke("messageButtonPressed", 3.5f);
     }

@@ -19,7 +19,7 @@ public class Requester : MonoBehaviour
         header.text = (string)param["Header"];
         info.text = (string)param["Info"];
 
-        UISprite panel = (UISprite)gameObject.GetComponent(typeof(UISprite));
+        UISprite panel = gameObject.GetComponent<UISprite>();
         if (param.ContainsKey("Width"))
             panel.width = (int)param["Width"];
         if (param.ContainsKey("Height"))

@@ -11,17 +11,17 @@ public class Social : MonoBehaviour
     public virtual void Start()
     {
         gameFunctions = GameObject.Find("GameFunctions");
-        string gPlay = "https://play.google.com/store/apps/details?id=" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).androidID;
-        string iTune = "https://itunes.apple.com/app/id" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).iTunesID;
+        string gPlay = "https://play.google.com/store/apps/details?id=" + gameFunctions.GetComponent<GameFunctions>().androidID;
+        string iTune = "https://itunes.apple.com/app/id" + gameFunctions.GetComponent<GameFunctions>().iTunesID;
 
-        if (((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid != string.Empty)
-            gPlay = ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyAndroid;
-        if (((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS != string.Empty)
-            iTune = ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).bitlyIOS;
+        if (gameFunctions.GetComponent<GameFunctions>().bitlyAndroid != string.Empty)
+            gPlay = gameFunctions.GetComponent<GameFunctions>().bitlyAndroid;
+        if (gameFunctions.GetComponent<GameFunctions>().bitlyIOS != string.Empty)
+            iTune = gameFunctions.GetComponent<GameFunctions>().bitlyIOS;
 
-        socialMessage = "Check out this game: '" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName + "'\n\nAndroid: " + gPlay + "\niPhone/iPad: " + iTune;
-        if (((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).isAmasonStore)
-            socialMessage = "New Cool Game: '" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName + "' , Amazon Store: https://www.amazon.com/gp/mas/dl/android?p=" + ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).androidID;
+        socialMessage = "Check out this game: '" + gameFunctions.GetComponent<GameFunctions>().gameName + "'\n\nAndroid: " + gPlay + "\niPhone/iPad: " + iTune;
+        if (gameFunctions.GetComponent<GameFunctions>().isAmasonStore)
+            socialMessage = "New Cool Game: '" + gameFunctions.GetComponent<GameFunctions>().gameName + "' , Amazon Store: https://www.amazon.com/gp/mas/dl/android?p=" + gameFunctions.GetComponent<GameFunctions>().androidID;
 
     }
 
@@ -32,7 +32,7 @@ public class Social : MonoBehaviour
         tex.SetPixels(0, 0, sharePic.width, sharePic.height, sharePic.GetPixels());
         tex.Apply();
         byte[] imgSafe = tex.EncodeToPNG();
-        string pngPath = Application.persistentDataPath + "/" + ((GameFunctions)(object)GameObject.Find("GameFunctions").GetComponent(typeof(GameFunctions))).gameName + ".png";
+        string pngPath = Application.persistentDataPath + "/" + GameObject.Find("GameFunctions").GetComponent<GameFunctions>().gameName + ".png";
         File.WriteAllBytes(pngPath, imgSafe);
 
         if (!Application.isEditor) {
@@ -55,7 +55,7 @@ public class Social : MonoBehaviour
             });
             intentObject.Call<AndroidJavaObject>("putExtra", new object[] {
                 intentClass.GetStatic<string>("EXTRA_SUBJECT"),
-                ((GameFunctions)(object)gameFunctions.GetComponent(typeof(GameFunctions))).gameName
+                gameFunctions.GetComponent<GameFunctions>().gameName
             });
             intentObject.Call<AndroidJavaObject>("setType", new object[] {
                 "image/jpeg"
