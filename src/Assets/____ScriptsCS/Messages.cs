@@ -6,12 +6,9 @@ public class Messages : MonoBehaviour
 
     public virtual void showMessage(string message) 
     {
-        int num = 0;
         Vector3 v = gameObject.transform.localPosition;
-        float x;
-        v.y = x = num;
-        Vector3 v2;
-        gameObject.transform.localPosition = v2 = v;
+        v.y = 0;
+        gameObject.transform.localPosition = v;
         GameObject popupMsg = GameObject.Find( "PopupMessage/Label");
         UILabel lbl = popupMsg.GetComponent<UILabel>();
         lbl.text = message;
@@ -20,12 +17,9 @@ public class Messages : MonoBehaviour
 
     public virtual void messageButtonPressed() 
     {
-        int num = -5000;
         Vector3 v = gameObject.transform.localPosition;
-        float x;
-        v.y = x = num;
-        Vector3 v2;
-        gameObject.transform.localPosition = v2 = v;
+        v.y = -5000;
+        gameObject.transform.localPosition = v;
     }
 
 }

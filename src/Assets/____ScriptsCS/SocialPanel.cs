@@ -60,29 +60,24 @@ public class SocialPanel : MonoBehaviour
 			rateBtn.SetActive(false);
 		
         if (show) {
-            int num = -220;
             Vector3 v = socialPanel.transform.localPosition;
-            float x;
-            v.x = x = num;
-            Vector3 v2;
-            socialPanel.transform.localPosition = v2 = v;
-            GameObject panel = socialPanel;
-            Hashtable reqObj = new Hashtable() {
+            v.x = -220;
+            socialPanel.transform.localPosition = v;
+            Hashtable moveArgs = new Hashtable() {
                 { "x", 0 },
                 { "time", 0.8f },
                 { "islocal", true },
                 { "easetype", "easeOutQuad" }
             };
-            iTween.MoveTo(panel, reqObj);
+            iTween.MoveTo(socialPanel, moveArgs);
         } else {
-            GameObject t = socialPanel;
-            Hashtable hashtable = new Hashtable() {
+            Hashtable moveArgs = new Hashtable() {
                 { "x", -220 },
                 { "time", 0.8f },
                 { "islocal", true },
                 { "easetype", "easeInQuad" }
             };
-            iTween.MoveTo(t, hashtable);
+            iTween.MoveTo(socialPanel, moveArgs);
         }
     }
 }

@@ -35,16 +35,14 @@ public class Hints : MonoBehaviour {
 	public void showHidePurchase(bool show) {
 		GameObject go = GameObject.Find ("Panel-Purchase");
 		if (show == true) {
-			int y = 0;
 			Vector3 pos = go.transform.localPosition;
-			pos.y = y;
+			pos.y = 0;
 			go.transform.localPosition = pos;
 			
 			showHideFingerGestures(false);
 		} else {
-			int y = -5000;
 			Vector3 pos = go.transform.localPosition;
-			pos.y = y;
+			pos.y = -5000;
 			go.transform.localPosition = pos;
 			
 			showHideFingerGestures(true);
@@ -63,11 +61,10 @@ public class Hints : MonoBehaviour {
 	}
 	
 	public void updateHints(int num) {
-		int x = num;
-		setNumHints (x);
+		setNumHints (num);
 		
 		string mess = I2.Loc.LocalizationManager.GetTermTranslation ("HINT_NOWHAVE");
-		mess = mess.Replace ("9", string.Empty + x);
+		mess = mess.Replace ("9", string.Empty + num);
 		
 		if (askHint != string.Empty)
 			showHintsRequester ();
@@ -109,9 +106,8 @@ public class Hints : MonoBehaviour {
 		string mess;
 		
 		GameObject go = GameObject.Find ("Panel-HintsRequester");
-		int y = 0;
 		Vector3 pos = go.transform.localPosition;
-		pos.y = y;
+		pos.y = 0;
 		go.transform.localPosition = pos;
 		
 		mess = I2.Loc.LocalizationManager.GetTermTranslation ("HINT_USE");
@@ -124,9 +120,8 @@ public class Hints : MonoBehaviour {
 
 	public void closeHintsRequester() {
 		GameObject go = GameObject.Find ("Panel-HintsRequester");
-		int y = -5000;
 		Vector3 pos = go.transform.localPosition;
-		pos.y = y;
+		pos.y = -5000;
 		go.transform.localPosition = pos;
 		
 		showHideFingerGestures(true);
@@ -152,9 +147,8 @@ public class Hints : MonoBehaviour {
 	public IEnumerator loading(int lev) {
 		GameObject obj = GameObject.Find ("Panel-loading");
 
-		int y = 0;
 		Vector3 pos = obj.transform.localPosition;
-		pos.y = y;
+		pos.y = 0;
 		obj.transform.localPosition = pos;
 
 		float mytimer = Time.realtimeSinceStartup + 3.0f;
@@ -168,9 +162,8 @@ public class Hints : MonoBehaviour {
 
 		yield return new WaitForSeconds (2.5f);
 
-		int z = -5000;
 		Vector3 pos2 = GameObject.Find ("Panel-loading").transform.localPosition;
-		pos2.y = z;
+		pos2.y = -5000;
 		GameObject.Find ("Panel-loading").transform.localPosition = pos2;
 	}
 
