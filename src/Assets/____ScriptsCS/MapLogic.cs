@@ -29,25 +29,22 @@ public class MapLogic : MonoBehaviour
         hintMap.SetActive(true);
 
         int floor;
-        GameObject f = null;
-        int c = 0;
-        int r = 0;
+        GameObject floorMap = null;
+        int hintIndex = 0;
+        int roomIndex = 0;
         for (floor = 1; floor < 4; floor++) {
-            f = GameObject.Find("HintMap/Floor" + floor);
-            Transform x, y;
-            foreach (Transform t in f.transform) {
-                x = t.gameObject.transform;
-                roomObj[r] = x.gameObject;
-                foreach (Transform t2 in x) {
-                    y = t2.gameObject.transform;
-                    hintObj[c] = y.gameObject;
-                    hintName[c] = y.name;
-                    hintAtFloor[c] = floor;
-                    itemInRoom[c] = r;
+            floorMap = GameObject.Find("HintMap/Floor" + floor);
+            foreach (Transform room in floorMap.transform) {
+                roomObj[roomIndex] = room.gameObject;
+                foreach (Transform hint in room) {
+                    hintObj[hintIndex] = hint.gameObject;
+                    hintName[hintIndex] = hint.name;
+                    hintAtFloor[hintIndex] = floor;
+                    itemInRoom[hintIndex] = roomIndex;
 
-                    c++;
+                    hintIndex++;
                 }
-                r++;
+                roomIndex++;
             }
         }
         hintMap.SetActive(false);
@@ -72,24 +69,24 @@ public class MapLogic : MonoBehaviour
         inGameButtons.SetActive(false);
         item = "Item_" + item;
         int i;
-        int nn = -1;
+        int found = -1;
         for (i = 0; i < hintName.Length; i++) {
             if (item == hintName[i])
-                nn = i;
+                found = i;
         }
-        if (nn > -1) {
+        if (found > -1) {
             hintMap.SetActive(true);
 
-            currentRoom = roomObj[itemInRoom[nn]];
+            currentRoom = roomObj[itemInRoom[found]];
             currentRoom.SetActive(true);
-            currentHint = hintObj[nn];
+            currentHint = hintObj[found];
             currentHint.SetActive(true);
 
             string roomPrefix = currentRoom.name;
             if (currentRoom.name.Length > 4 && currentRoom.name.Substring(0, 4) == "Room")
                 roomPrefix = LocalizationManager.GetTermTranslation("ROOM") + " " + currentRoom.name.Substring(4);
 
-            string str = LocalizationManager.GetTermTranslation("FLOOR") + " " + hintAtFloor[nn] + " - " + roomPrefix;
+            string str = LocalizationManager.GetTermTranslation("FLOOR") + " " + hintAtFloor[found] + " - " + roomPrefix;
             mapInfoText.text = str;
         }
     }

@@ -74,11 +74,11 @@ public class GameFunctions : MonoBehaviour {
 	}
 	
 	public void resetPlayerPrefs() {
-		int showCaseNotifyGift = -1;
+		int notifyGift = -1;
 		int bootval = -1;
-		int selectLevel = -1;
+		int gameNewsShow = -1;
 		int numHints = -1;
-		int mEnable_AdC2 = -1;
+		int enableAdC = -1;
 		int AdCDownloadStop = -1;
 		int socialPostCount = -1;
 		int showInstructions = -1;
@@ -87,10 +87,10 @@ public class GameFunctions : MonoBehaviour {
 		if (PlayerPrefs.HasKey ("showInstructions")) showInstructions = PlayerPrefs.GetInt ("showInstructions");
 		if (PlayerPrefs.HasKey ("socialPostCount")) socialPostCount = PlayerPrefs.GetInt ("socialPostCount");
 		if (PlayerPrefs.HasKey ("AdCDownloadStop")) AdCDownloadStop = PlayerPrefs.GetInt ("AdCDownloadStop");
-		if (PlayerPrefs.HasKey ("mEnable_AdC")) mEnable_AdC2 = PlayerPrefs.GetInt ("mEnable_AdC");
-		if (PlayerPrefs.HasKey ("NotifyGift")) showCaseNotifyGift = PlayerPrefs.GetInt ("NotifyGift");
+		if (PlayerPrefs.HasKey ("mEnable_AdC")) enableAdC = PlayerPrefs.GetInt ("mEnable_AdC");
+		if (PlayerPrefs.HasKey ("NotifyGift")) notifyGift = PlayerPrefs.GetInt ("NotifyGift");
 		if (PlayerPrefs.HasKey ("boot")) bootval = PlayerPrefs.GetInt ("boot");
-		if (PlayerPrefs.HasKey ("gamenewsshow")) selectLevel = PlayerPrefs.GetInt ("gamenewsshow");
+		if (PlayerPrefs.HasKey ("gamenewsshow")) gameNewsShow = PlayerPrefs.GetInt ("gamenewsshow");
 		if (ObscuredPrefs.HasKey ("h")) numHints = ObscuredPrefs.GetInt ("h");
 		if (PlayerPrefs.HasKey ("Lang")) langName = PlayerPrefs.GetString ("Lang");
 
@@ -100,10 +100,10 @@ public class GameFunctions : MonoBehaviour {
 		if (showInstructions > -1) PlayerPrefs.SetInt ("showInstructions", showInstructions);
 		if (socialPostCount > -1) PlayerPrefs.SetInt ("socialPostCount", socialPostCount);
 		if (AdCDownloadStop > -1) PlayerPrefs.SetInt ("AdCDownloadStop", AdCDownloadStop);
-		if (mEnable_AdC2 > -1) PlayerPrefs.SetInt("mEnable_AdC", mEnable_AdC2);
-		if (showCaseNotifyGift > -1) PlayerPrefs.SetInt("NotifyGift", showCaseNotifyGift);
+		if (enableAdC > -1) PlayerPrefs.SetInt("mEnable_AdC", enableAdC);
+		if (notifyGift > -1) PlayerPrefs.SetInt("NotifyGift", notifyGift);
 		if (bootval > -1) PlayerPrefs.SetInt ("boot", bootval);
-		if (selectLevel > -1) PlayerPrefs.SetInt ("gamenewsshow", selectLevel);
+		if (gameNewsShow > -1) PlayerPrefs.SetInt ("gamenewsshow", gameNewsShow);
 		if (numHints > -1) ObscuredPrefs.SetInt ("h", numHints);
 		if (langName != string.Empty) PlayerPrefs.SetString ("Lang", langName);
 
